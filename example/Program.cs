@@ -78,7 +78,7 @@ public static class Program
         if (!t.gameObject.activeInHierarchy) return;
         string at = FormattableString.Invariant($"at ({t.position.x:0.00}, {t.position.y:0.00}) {path}");
         foreach (Component c in new Component[] { t.GetComponent<Camera>(), t.GetComponent<TextMesh>(), t.GetComponent<Text>(), t.GetComponent<SpriteRenderer>(),
-            t.GetComponent<Toggle>(), t.GetComponent<Slider>(), t.GetComponent<Button>(), t.GetComponent<InputField>(), t.GetComponent<AudioSource>() })
+            t.GetComponent<Image>(), t.GetComponent<Toggle>(), t.GetComponent<Slider>(), t.GetComponent<Button>(), t.GetComponent<InputField>(), t.GetComponent<AudioSource>() })
         {
             string s = c switch
             {
@@ -86,6 +86,7 @@ public static class Program
                 TextMesh m => $"text \"{m.text.Replace("\n", "\\n")}\" {m.color} {at}",
                 Text x => $"text \"{x.text}\" {x.color} {at}",
                 SpriteRenderer r when r.sprite != null => $"sprite {r.sprite.name} {r.color} {at}",
+                Image i => $"image {i.color} {at}",
                 Toggle o => $"toggle {(o.isOn ? "on" : "off")} {path}",
                 Slider l => $"slider {l.value} {path}",
                 Button b => $"button {(b.interactable ? "can be pressed" : "disabled")} {path}",

@@ -65,7 +65,7 @@ public static class Scenes
         var counts = new GameObject[3];
         for (int n = 2; n <= 4; n++)
         {
-            Button b = Btn(n + " players", playPanel.transform, -300 + 150 * n, 250, n.ToString());
+            Button b = Btn(n + " players", playPanel.transform, -450 + 150 * n, 250, n.ToString());
             b.onClick.AddListener(UI(b.gameObject, "playercount", n, "messenger", messenger).TwoThreeFour);
             counts[n - 2] = b.gameObject;
         }
@@ -347,7 +347,6 @@ public static class Scenes
     static Button Btn(string name, Transform parent, float x, float y, string label)
     {
         var g = Obj(name, parent, x, y, 0, true);
-        g.AddComponent<Image>();
         g.AddComponent<Text>().text = label;
         return g.AddComponent<Button>();
     }
