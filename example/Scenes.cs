@@ -242,8 +242,10 @@ public static class Scenes
         Art(line, "line");
         Set(Obj("board").AddComponent<BoardDrawer>(), "dot", dot, "line", line, "r1", 0.69f * 4, "r2", 1.024f * 4, "r3", 1.125f * 4, "t1", 90f, "t2", 270f, "t3", 252.109f, "t4", 287.891f);
         Set(Obj("numbers").AddComponent<BoardNumberCreator>(), "ttt", Label(Obj("number", hold), "").gameObject);
-        var wall = Obj("wall", null, 0, 0, 5);
-        wall.AddComponent<BoxCollider>().size = new Vector3(40, 30, 1);
+        var wall = Obj("wall", null, -8, -4.5f, 5);
+        BoxCollider behind = wall.AddComponent<BoxCollider>();
+        behind.size = new Vector3(40, 30, 1);
+        behind.center = new Vector3(8, 4.5f, 0);
         Set(wall.AddComponent<WallThings>(), "mng", chi);
         var menu = Obj("main menu", null, 6.5f, -3.8f);
         Art(menu, "menu button");

@@ -36,7 +36,7 @@ public abstract class Driven
     /// <summary>The intro, then play, the player count, the seed or code on the keypad, and Go.</summary>
     protected static string[] Start(string seed, int players = 2) =>
         new[] { "wait 2", "click title", "wait 0.6", "click play", $"click {players} players" }
-            .Concat(seed.Select(c => "click keypad/" + c)).Append("click go").Append("wait 1.2").ToArray();
+            .Concat(seed.Select(c => "click keypad/" + c)).Append("click go").Append("wait 0.5").ToArray();
 
     /// <summary>The lines of the last show.</summary>
     protected static string[] Screen(string output) =>
