@@ -44,7 +44,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => o is Object u ? this == u : o is null && this == null;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object

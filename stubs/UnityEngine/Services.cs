@@ -36,7 +36,7 @@ namespace UnityEngine
                 float k = c.Hit(Vector3.Descale(back * (origin - t.position), t.lossyScale), Vector3.Descale(back * d, t.lossyScale));
                 if (k < 0 || k > best) continue;
                 best = k;
-                hit = new RaycastHit { transform = t, point = origin + d * k, distance = k };
+                hit = new RaycastHit { transform = t };
             }
             return hit.transform != null;
         }

@@ -28,7 +28,6 @@ namespace UnityEngine
         internal static Vector3 Descale(Vector3 a, Vector3 b) => new Vector3(a.x / b.x, a.y / b.y, a.z / b.z);
         internal static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        public override string ToString() => FormattableString.Invariant($"({x:0.00}, {y:0.00}, {z:0.00})");
     }
 
     public struct Quaternion
@@ -111,12 +110,7 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
     }
 
-    public struct RaycastHit
-    {
-        public Transform transform;
-        public Vector3 point;
-        public float distance;
-    }
+    public struct RaycastHit { public Transform transform; }
 
     public static class Mathf
     {
