@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,7 +10,6 @@ public class GameTests : Driven
 
     static string[] Flip(params int[] tiles) => tiles.SelectMany(t => new[] { $"click manager/{t}", $"click manager/{t}", "wait 1" }).ToArray();
     static string[] Move(int tile, int cell) => new[] { $"click manager/{tile}", $"click cells/{cell}", "wait 1" };
-    static string[] Swap(int tile, int other) => new[] { $"click manager/{tile}", $"click manager/{other}", "wait 1" };
     static string[] Game(int players, params string[][] steps) => Start(Code, players).Concat(steps.SelectMany(s => s)).ToArray();
     static string[] Show => new[] { "show" };
     static string Layout() => string.Concat(Enumerable.Range(1, 28).Select(k => int.Parse(GameObject.Find("manager/" + k).transform.GetChild(0).name) + 1));
@@ -175,7 +173,7 @@ public class GameTests : Driven
     [Fact]
     public void TiedPlayersShareARankAndTheEndScreenListsByRank()
     {
-        string output = Run(Game(3, Flip(9, 10, 2, 12), Flip(13, 3, 4), new[] { "click manager/4", "click manager/3" }));
+        Run(Game(3, Flip(9, 10, 2, 12), Flip(13, 3, 4), new[] { "click manager/4", "click manager/3" }));
         // The tiles that the swap clears are the last ones on the board.
         typeof(ChiManager).GetField("piecesleft", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
             .SetValue(Part<ChiManager>("manager"), 3);
