@@ -45,7 +45,7 @@ namespace UnityEngine
     /// <summary>Saved integers, kept in one file so that a later start reads them.</summary>
     public static class PlayerPrefs
     {
-        static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity-stand-in", "playerprefs.txt");
+        static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity-stand-in", "playerprefs.txt");
         static Dictionary<string, int> values;
         /// <summary>The file; tests point it at one of their own.</summary>
         public static string FilePath { get => path; set { path = value; values = null; } }
