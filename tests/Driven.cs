@@ -38,6 +38,9 @@ public abstract class Driven
         new[] { "wait 2", "click title", "wait 0.6", "click play", $"click {players} players" }
             .Concat(seed.Select(c => "click keypad/" + c)).Append("click go").Append("wait 0.5").ToArray();
 
+    /// <summary>Each show's screen, in the order printed.</summary>
+    protected static string[] Shows(string output) => output.Split("scene ").Skip(1).ToArray();
+
     /// <summary>The lines of the last show.</summary>
     protected static string[] Screen(string output) =>
         output[output.LastIndexOf("scene ", StringComparison.Ordinal)..].Split('\n', StringSplitOptions.RemoveEmptyEntries);

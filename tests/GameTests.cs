@@ -13,7 +13,6 @@ public class GameTests : Driven
     static string[] Game(int players, params string[][] steps) => Start(Code, players).Concat(steps.SelectMany(s => s)).ToArray();
     static string[] Show => new[] { "show" };
     static string Layout() => string.Concat(Enumerable.Range(1, 28).Select(k => int.Parse(GameObject.Find("manager/" + k).transform.GetChild(0).name) + 1));
-    static string[] Shows(string output) => output.Split("scene ").Skip(1).ToArray();
 
     [Fact]
     public void J9DealsTheCodeExactlyTheSameSeedAlikeAndAnEmptySeedAtRandom()

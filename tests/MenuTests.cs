@@ -39,7 +39,7 @@ public class MenuTests : Driven
         Assert.Contains(play, l => l.EndsWith("canvas/play panel/go"));
         Assert.DoesNotContain(play, l => l.Contains("main panel"));
         string output = Run(intro.Concat(new[] { "click settings", "click rules", "show", "click rules", "show", "click settings panel/back", "show" }).ToArray());
-        string[] shows = output.Split("scene ").Skip(1).ToArray();
+        string[] shows = Shows(output);
         Assert.Contains("canvas/settings panel/rules panel", shows[0]);
         Assert.DoesNotContain("rules panel", shows[1]);
         Assert.Contains("canvas/main panel/play", shows[2]);
@@ -76,7 +76,7 @@ public class MenuTests : Driven
     {
         string output = Run(intro.Concat(new[] { "click settings", "click full screen", "slide master 50", "slide SFX 30", "show",
             "click full screen", "show" }).ToArray());
-        string[] on = output.Split("scene ")[^2].Split('\n');
+        string[] on = Shows(output)[^2].Split('\n');
         Assert.StartsWith("Menu, screen 1920x1080 full screen", on[0]);
         Assert.Contains("text \"50\" #000000FF at (3.00, 1.50) canvas/settings panel/master/value", on);
         Assert.Contains("sound menu music volume 0.50 menu music", on);
