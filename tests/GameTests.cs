@@ -15,7 +15,7 @@ public class GameTests : Driven
     static string Layout() => string.Concat(Enumerable.Range(1, 28).Select(k => int.Parse(GameObject.Find("manager/" + k).transform.GetChild(0).name) + 1));
 
     [Fact]
-    public void J9DealsTheCodeExactlyTheSameSeedAlikeAndAnEmptySeedAtRandom()
+    public void DealsTheCodeExactlyTheSameSeedAlikeAndAnEmptySeedAtRandom()
     {
         string[] shown = Screen(Run(Start(Code).Append("show").ToArray()));
         Assert.Equal(Code, Layout());
@@ -37,7 +37,7 @@ public class GameTests : Driven
     }
 
     [Fact]
-    public void J10AClickSelectsASecondFlipsAndThreeOfAColourClear()
+    public void AClickSelectsASecondFlipsAndThreeOfAColourClear()
     {
         string[] shows = Shows(Run(Game(2, new[] { "click manager/9", "show", "click manager/9", "wait 1", "show" }, Flip(10), new[] { "click manager/2", "click manager/2", "wait 0.7", "show" })));
         Assert.Contains("sprite shine #FFFFFFFF at (3.10, 3.26) lights/9", shows[0]);
@@ -53,7 +53,7 @@ public class GameTests : Driven
     }
 
     [Fact]
-    public void J11AFaceUpTileSwapsWithAFaceUpNeighbourAndMatchesClear()
+    public void AFaceUpTileSwapsWithAFaceUpNeighbourAndMatchesClear()
     {
         string[] shows = Shows(Run(Game(2, Flip(12, 13, 3, 4), new[] { "click manager/4", "show", "click manager/3", "wait 1", "show" })));
         Assert.Contains("sprite shine #FFFFFFFF at (2.69, -0.61) lights/3", shows[0]);
@@ -64,7 +64,7 @@ public class GameTests : Driven
     }
 
     [Fact]
-    public void J12AFaceUpTileMovesToAnEmptyNeighbourAndMatchesClear()
+    public void AFaceUpTileMovesToAnEmptyNeighbourAndMatchesClear()
     {
         string[] shows = Shows(Run(Game(2, Flip(5, 6, 1), new[] { "click manager/1", "show", "click cells/0", "wait 1", "show" })));
         Assert.Contains("sprite shine #FFFFFFFF at (0.00, 0.00) lights/0", shows[0]);
@@ -74,7 +74,7 @@ public class GameTests : Driven
     }
 
     [Fact]
-    public void J13AClickOnTheWallDropsTheSelection()
+    public void AClickOnTheWallDropsTheSelection()
     {
         string[] shows = Shows(Run(Game(2, new[] { "click manager/9", "show", "click wall", "show", "click manager/9" }, Show)));
         Assert.Contains("lights/9", shows[0]);
@@ -85,7 +85,7 @@ public class GameTests : Driven
     }
 
     [Fact]
-    public void J14AnExtraMoveCostsAPointAtMostTwiceATurn()
+    public void AnExtraMoveCostsAPointAtMostTwiceATurn()
     {
         string[] shows = Shows(Run(Game(2, new[] { "click add move", "wait 0.2", "show", "click add move", "click add move", "wait 0.2", "show" })));
         foreach (string text in new[] { "(1)", "MOVES: 5", "P1: -1", "-1" }) Assert.Contains($"text \"{text}\"", shows[0]);
@@ -94,7 +94,7 @@ public class GameTests : Driven
     }
 
     [Fact]
-    public void J15TurnsPassAndAPlayerOutByAFoulIsSkipped()
+    public void TurnsPassAndAPlayerOutByAFoulIsSkipped()
     {
         string output = Run(Game(3, Flip(3, 12, 11, 19), Show, new[] { "click add move", "click add move" },
             Move(3, 0), Move(3, 3), Move(3, 0), Move(3, 3), Move(3, 0), Move(3, 3), Show, Flip(8, 15, 18, 22), Show, Flip(24, 28, 16, 27), Show));
@@ -112,7 +112,7 @@ public class GameTests : Driven
     }
 
     [Fact]
-    public void J16WithOnePlayerLeftTheGameEndsAndRanksShow()
+    public void WithOnePlayerLeftTheGameEndsAndRanksShow()
     {
         string output = Run(Game(2, Flip(3, 12, 11, 19), new[] { "click add move", "click add move" },
             Move(3, 0), Move(3, 3), Move(3, 0), Move(3, 3), Move(3, 0), Move(3, 3), Show, new[] { "wait 3", "show", "wait 2", "show" }));
@@ -134,7 +134,7 @@ public class GameTests : Driven
     }
 
     [Fact]
-    public void J17TheMainMenuButtonOpensAFreshMenu()
+    public void TheMainMenuButtonOpensAFreshMenu()
     {
         string[] menu = Screen(Run(Start(Code, 3).Concat(new[] { "click main menu", "wait 2", "click title", "wait 0.6", "click play", "show" }).ToArray()));
         Assert.StartsWith("scene Menu", menu[0]);

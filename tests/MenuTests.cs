@@ -8,7 +8,7 @@ public class MenuTests : Driven
     static readonly string[] intro = { "wait 2", "click title", "wait 0.6" };
 
     [Fact]
-    public void J1BootAppliesTheSavedFullScreenAndOpensTheMenu()
+    public void BootAppliesTheSavedFullScreenAndOpensTheMenu()
     {
         Assert.StartsWith("scene Menu, screen 1280x720 windowed", Screen(Run("wait 0.1", "show"))[0]);
         PlayerPrefs.SetInt("full screen", 1);
@@ -16,7 +16,7 @@ public class MenuTests : Driven
     }
 
     [Fact]
-    public void J2IntroRunsOnItsOwnAndAClickOnTheTitleBringsTheMainPanel()
+    public void IntroRunsOnItsOwnAndAClickOnTheTitleBringsTheMainPanel()
     {
         PlayerPrefs.SetInt("master", 50);
         PlayerPrefs.SetInt("music", 40);
@@ -33,7 +33,7 @@ public class MenuTests : Driven
     }
 
     [Fact]
-    public void J3ButtonsOpenCloseAndSwitchPanels()
+    public void ButtonsOpenCloseAndSwitchPanels()
     {
         string[] play = Screen(Run(intro.Concat(new[] { "click play", "show" }).ToArray()));
         Assert.Contains(play, l => l.EndsWith("canvas/play panel/go"));
@@ -47,7 +47,7 @@ public class MenuTests : Driven
     }
 
     [Fact]
-    public void J4CountButtonsMoveTheHighlight()
+    public void CountButtonsMoveTheHighlight()
     {
         string[] four = Screen(Run(intro.Concat(new[] { "click play", "click 4 players", "show" }).ToArray()));
         Assert.Contains(four, l => l.StartsWith("sprite highlight #FFFFFFFF at (1.50, 2.50)"));
@@ -57,7 +57,7 @@ public class MenuTests : Driven
     }
 
     [Fact]
-    public void J5KeypadTypesAndDeletesAndBadInputDisablesGo()
+    public void KeypadTypesAndDeletesAndBadInputDisablesGo()
     {
         string[] bad = Screen(Run(intro.Concat(new[] { "click play", "click keypad/1", "click keypad/-", "show" }).ToArray()));
         Assert.Contains("input \"1-\" canvas/play panel/seed", bad);
@@ -72,7 +72,7 @@ public class MenuTests : Driven
     }
 
     [Fact]
-    public void J6SettingsAreAppliedAndSaved()
+    public void SettingsAreAppliedAndSaved()
     {
         string output = Run(intro.Concat(new[] { "click settings", "click full screen", "slide master 50", "slide SFX 30", "show",
             "click full screen", "show" }).ToArray());
@@ -89,7 +89,7 @@ public class MenuTests : Driven
     }
 
     [Fact]
-    public void J7QuitLeavesFullScreenBlacksTheCameraAndEnds()
+    public void QuitLeavesFullScreenBlacksTheCameraAndEnds()
     {
         PlayerPrefs.SetInt("full screen", 1);
         Run(intro.Concat(new[] { "click quit", "wait 0.1" }).ToArray());
@@ -99,7 +99,7 @@ public class MenuTests : Driven
     }
 
     [Fact]
-    public void J8GoOpensTheGameWithTheCountAndSeed()
+    public void GoOpensTheGameWithTheCountAndSeed()
     {
         string[] game = Screen(Run(Start("4242", 3).Append("show").ToArray()));
         Assert.StartsWith("scene Offline", game[0]);
@@ -109,7 +109,7 @@ public class MenuTests : Driven
     }
 
     [Fact]
-    public void J18EveryPressLeavesAMarkAndAClickInBothScenes()
+    public void EveryPressLeavesAMarkAndAClickInBothScenes()
     {
         foreach (string[] commands in new[] { intro, Start("") })
         {
@@ -121,7 +121,7 @@ public class MenuTests : Driven
     }
 
     [Fact]
-    public void J19CamerasKeepA16By9Picture()
+    public void CamerasKeepA16By9Picture()
     {
         string[] square = Screen(Run("wait 0.1", "resize 1000 1000", "show"));
         Assert.Equal(2, square.Count(l => l.StartsWith("camera rect (0.000, 0.219, 1.000, 0.563)")));
