@@ -14,7 +14,7 @@ public class AddMoveButton : MonoBehaviour
         for (int i = 0; i < kids.Length; i++) kids[i] = transform.GetChild(i).gameObject;
     }
 
-    Color huyei = new Color32(238, 238, 238, 255);
+    Color presscolor = new Color32(238, 238, 238, 255);
     private void Update()
     {
         // Child 3 being active, a blocked manager or gg all disable the button: it is reset to
@@ -28,7 +28,7 @@ public class AddMoveButton : MonoBehaviour
             kids[2].SetActive(true);
             // The press is remembered so AddMove only fires if the release also lands on this
             // button.
-            if (Input.GetMouseButtonDown(0)) { wait = true; self.color = huyei; }
+            if (Input.GetMouseButtonDown(0)) { wait = true; self.color = presscolor; }
         }
         else kids[2].SetActive(false);
 

@@ -5,7 +5,7 @@ public class MainMenuButton : MonoBehaviour
   /// <summary>
   /// Tint applied while the button is held down.
   /// </summary>
-  private Color huyei=new Color32(238,238,238,255);
+  private Color presscolor=new Color32(238,238,238,255);
   private GameObject[] kids;
   private SpriteRenderer self;
   private void Start()
@@ -28,7 +28,7 @@ public class MainMenuButton : MonoBehaviour
     { kids[2].SetActive(true);
       if(Input.GetMouseButtonDown(0))
       { wait=true;
-        self.color=huyei;
+        self.color=presscolor;
       }
     }
     else
