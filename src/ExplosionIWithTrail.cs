@@ -12,7 +12,7 @@ public class ExplosionIWithTrail : MonoBehaviour
     {Color.white,Color.blue,Color.red,Color.green,
       new Color32(170,85,0,255),Color.black,
       new Color(1,1,0),new Color32(0,94,73,255)};
-  private Color[] c2=
+  private Color[] lightcolors=
     {Color.white,Color.blue,Color.red,Color.green,
       new Color32(170,85,0,255),new Color(0.125f,0.125f,0.125f),
       new Color(1,1,0),new Color32(0,94,73,255)};
@@ -23,39 +23,39 @@ public class ExplosionIWithTrail : MonoBehaviour
   private Vector3 dire;
   private float minus;
   private float begin;
-  private float d2=0.12f;
+  private float burstdelay=0.12f;
   private float ogalpha=0.94f;
   private float ogitst=0.9375f;
-  private bool bbb;
-  private bool sss;
+  private bool isparent;
+  private bool istemplate;
   private int timesleft;
   private void Start()
-  { sss=transform.position.x<-6;
-    if(sss)
+  { istemplate=transform.position.x<-6;
+    if(istemplate)
     { return;
     }
-    bbb=(transform.parent==null);
+    isparent=(transform.parent==null);
     // The name encodes the colour index in name mod 8 and the number of extra bursts in name div
     // 8; "7" gives colour 7 and no extra bursts.
     int type=int.Parse(name)%8;
     int miniround=int.Parse(name)/8;
     timesleft=miniround;
-    if(bbb)
-    { dur+=d2*miniround;
+    if(isparent)
+    { dur+=burstdelay*miniround;
       lt=GetComponent<Light>();
-      lt.color=c2[type];
-      GameObject once=transform.GetChild(0).gameObject;
+      lt.color=lightcolors[type];
+      GameObject template=transform.GetChild(0).gameObject;
       // Gives between 19 and 23 particles, taken from the fractional part of the time.
       int number=Mathf.RoundToInt((Time.time%1)*14%1*4)+19;
       for(int k=0;k<number;k++)
-      { GameObject cool=Instantiate(once,transform.position,Quaternion.identity,transform);
+      { GameObject particle=Instantiate(template,transform.position,Quaternion.identity,transform);
         // Pushes the copies 0.96875 units along +z from the parent.
-        cool.transform.position+=Vector3.forward*0.96875f;
-        cool.name=name;
-        cool.SetActive(true);
+        particle.transform.position+=Vector3.forward*0.96875f;
+        particle.name=name;
+        particle.SetActive(true);
       }
       if(timesleft>0)
-      { Invoke("More",d2);
+      { Invoke("More",burstdelay);
       }
       begin=Time.time;
       return;
@@ -77,10 +77,10 @@ public class ExplosionIWithTrail : MonoBehaviour
     }
   }
   private void Update()
-  { if(sss)
+  { if(istemplate)
     { return;
     }
-    if(bbb)
+    if(isparent)
     { lt.range=1.839f*(ogscl+(Time.time-begin)/dur*(maxscl-ogscl));
       lt.intensity=ogitst*(1-(Time.time-begin)/dur);
       if(Time.time-begin>dur)
@@ -101,17 +101,17 @@ public class ExplosionIWithTrail : MonoBehaviour
   }
   private void More()
   { timesleft--;
-    GameObject once=transform.GetChild(0).gameObject;
+    GameObject template=transform.GetChild(0).gameObject;
     // Later bursts spawn between 28 and 32 particles.
     int number=Mathf.RoundToInt((Time.time%1)*14%1*4)+28;
     for(int k=0;k<number;k++)
-    { GameObject cool=Instantiate(once,transform.position,Quaternion.identity,transform);
-      cool.transform.position+=Vector3.forward*0.96875f;
-      cool.name=name;
-      cool.SetActive(true);
+    { GameObject particle=Instantiate(template,transform.position,Quaternion.identity,transform);
+      particle.transform.position+=Vector3.forward*0.96875f;
+      particle.name=name;
+      particle.SetActive(true);
     }
     if(timesleft>0)
-    { Invoke("More",d2);
+    { Invoke("More",burstdelay);
     }
   }
 }
