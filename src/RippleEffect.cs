@@ -8,7 +8,7 @@ public class RippleEffect : MonoBehaviour
 {
     [SerializeField] bool isparent;
     GameObject drip;
-    SpriteRenderer ddd;
+    SpriteRenderer self;
     float begin,dur=2f,fastdur=0.5f,freq=2f,ogscl=0.062f,maxscl=0.108f;
     private void OnEnable()
     {
@@ -27,7 +27,7 @@ public class RippleEffect : MonoBehaviour
         }
         else
         {
-            if(ddd==null)ddd=GetComponent<SpriteRenderer>();
+            if(self==null)self=GetComponent<SpriteRenderer>();
             if(name=="87"){dur=fastdur;}
         }
     }
@@ -45,7 +45,7 @@ public class RippleEffect : MonoBehaviour
         {
             // Scale rises linearly from ogscl to maxscl while alpha falls from 1 to 0 over dur.
             transform.localScale=Vector3.one*(ogscl+(maxscl-ogscl)*(Time.time-begin)/dur);
-            ddd.color=new Color(ddd.color.r,ddd.color.g,ddd.color.b,1f-(Time.time-begin)/dur);
+            self.color=new Color(self.color.r,self.color.g,self.color.b,1f-(Time.time-begin)/dur);
             if(Time.time-begin>dur)Destroy(gameObject);
         }
     }
