@@ -190,7 +190,7 @@ public class ChiManager : MonoBehaviour {
                     pieces[i].name = i.ToString();
                     // Literal layout: each character gives the colour of cells 1-28 in order, with
                     // '1' mapping to colour 0. The string must be at least 28 characters long.
-                    pieces[i].transform.GetChild(0).name = ((int)(seedslashcode[i-1]-49)).ToString();
+                    pieces[i].transform.GetChild(0).name = (seedslashcode[i-1]-49).ToString();
                 }
             }
 
@@ -324,8 +324,7 @@ public class ChiManager : MonoBehaviour {
         }
         for(int i = 0; i < 7; i++){
             if(added[i] != 0){
-                GameObject baba = transform.GetChild(0).gameObject;
-                Instantiate(baba, Vector3.zero, Quaternion.identity).GetComponent<TulSoundEffects>().Begin(i, added[i]);
+                Instantiate(transform.GetChild(0).gameObject, Vector3.zero, Quaternion.identity).GetComponent<TulSoundEffects>().Begin(i, added[i]);
             }
         }
         // Groups of 1-3 score 1 point per tile; larger groups score 2n-3, so 4 tiles give 5 and 5
@@ -357,7 +356,7 @@ public class ChiManager : MonoBehaviour {
             // down as players drop out, so the first one out takes the last place among those
             // still in.
             if(scores[tp] <= -7 || (foul && adleft <= 0)){
-                ps[tp].GetComponent<TextMesh>().color = (Color32) new Color32(128, 128, 128, 255);
+                ps[tp].GetComponent<TextMesh>().color = new Color32(128, 128, 128, 255);
                 ps[tp].transform.GetChild(1).gameObject.SetActive(true);
                 active[tp] = false;
                 activeplayers--;
@@ -492,13 +491,13 @@ public class ChiManager : MonoBehaviour {
         if(code == 1){
             int k = Numb(g.transform.position);
             if(!Pending()){
-                int[] ada = Adjacent(k);
+                int[] adps = Adjacent(k);
                 rips[k].SetActive(true);
-                for(int i = 0; i < ada.Length; i++){
+                for(int i = 0; i < adps.Length; i++){
                     // A nonzero rotation tells face-up tiles from face-down ones; only face-up
                     // neighbours can be swap targets.
-                    if(Mathf.Abs(Vector3.Magnitude(PieceAt(ada[i]).transform.eulerAngles)) > 4f){
-                        shines[ada[i]].SetActive(true);
+                    if(Mathf.Abs(Vector3.Magnitude(PieceAt(adps[i]).transform.eulerAngles)) > 4f){
+                        shines[adps[i]].SetActive(true);
                     }
                 }
             }
@@ -521,11 +520,11 @@ public class ChiManager : MonoBehaviour {
             else{
                 DeactivateShines();
                 DeactivateRips();
-                int[] ada = Adjacent(k);
+                int[] adps = Adjacent(k);
                 rips[k].SetActive(true);
-                for(int i = 0; i < ada.Length; i++){
-                    if(Mathf.Abs(Vector3.Magnitude(PieceAt(ada[i]).transform.eulerAngles)) > 4f){
-                        shines[ada[i]].SetActive(true);
+                for(int i = 0; i < adps.Length; i++){
+                    if(Mathf.Abs(Vector3.Magnitude(PieceAt(adps[i]).transform.eulerAngles)) > 4f){
+                        shines[adps[i]].SetActive(true);
                     }
                 }
             }
@@ -648,26 +647,26 @@ public class ChiManager : MonoBehaviour {
             return new int[]{1, 2, 3, 4, 5, 6, 7};
         }
         if(1 <= a && a <= 7){
-            int[] aaa = new int[7];
-            aaa[0] = 0;
+            int[] adps = new int[7];
+            adps[0] = 0;
             // Ring neighbours wrap mod 7. For a=1 this gives 2 and 7, then outer cells 26, 27, 28
             // and 8 through the wrap at 28.
-            aaa[1] = a%7+1;
-            aaa[2] = (a+5)%7+1;
-            aaa[3] = ((a+5)%7)*3+8;
-            aaa[4] = aaa[3]+1;
-            aaa[5] = aaa[4]+1;
-            aaa[6] = (aaa[5]==28)? 8 : aaa[5]+1;
-            return aaa;
+            adps[1] = a%7+1;
+            adps[2] = (a+5)%7+1;
+            adps[3] = ((a+5)%7)*3+8;
+            adps[4] = adps[3]+1;
+            adps[5] = adps[4]+1;
+            adps[6] = (adps[5]==28)? 8 : adps[5]+1;
+            return adps;
         }
         if(8 <= a && a <= 28){
             if((a-8)%3 == 0){
-                int[] aaa = new int[4];
-                aaa[0] = (a-8)/3+1;
-                aaa[1] = aaa[0]%7+1;
-                aaa[2] = a+1;
-                aaa[3] = (a==8)? 28 : a-1;
-                return aaa;
+                int[] adps = new int[4];
+                adps[0] = (a-8)/3+1;
+                adps[1] = adps[0]%7+1;
+                adps[2] = a+1;
+                adps[3] = (a==8)? 28 : a-1;
+                return adps;
             }
             // Outer non-corner cell: its two ring neighbours (28 wraps to 8) and the inner cell on
             // that side.
