@@ -46,7 +46,7 @@ public class MessageMessenger : MonoBehaviour
     }
     // seed in integer
     try
-    { int dud=int.Parse(seed);
+    { int.Parse(seed);
     }
     catch
     { invalid.SetActive(true);

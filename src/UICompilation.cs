@@ -89,7 +89,7 @@ public class UICompilation : MonoBehaviour
         Click();
     }
 
-    public void ToggleFullScreen(bool bbbb)
+    public void ToggleFullScreen(bool isOn)
     {
         if(flscrtog == null)
         {
@@ -131,14 +131,14 @@ public class UICompilation : MonoBehaviour
         }
         if(totype == "<")
         {
-            string il = "";
+            string trimmed = "";
             // Removes the last character by copying all but the final one; on empty text the loop
             // runs zero times and the text stays empty.
             for(int i = 0; i < sdcd.text.Length - 1; i++)
             {
-                il += sdcd.text[i].ToString();
+                trimmed += sdcd.text[i].ToString();
             }
-            sdcd.text = il;
+            sdcd.text = trimmed;
         }
         else
         {
