@@ -17,7 +17,7 @@ public class ExplosionCircle : MonoBehaviour
     self.color=new Color(self.color.r,self.color.g,self.color.b,
         1-(Time.time-begin)/dur*(Time.time-begin)/dur);
     // Light range follows the scale: 0.96 at the starting scale of 1.8.
-    light.range=transform.localScale.x*0.96f/1.8f;
+    light.range=transform.localScale.x*0.96f/ogscl;
     light.intensity=self.color.a;
     // The last frame may run a little past dur, so alpha can dip below zero before the object is
     // destroyed.

@@ -9,7 +9,7 @@ public class SomeUIStuff:MonoBehaviour
     [SerializeField] float[] sevenelementgame;
     SpriteRenderer srself;
     bool fadein;
-    const float pi=3.1415927f;
+    const float pi=Mathf.PI;
     float begin;
     [SerializeField] float[] duan;
     bool fi2,fout,mousedown;
